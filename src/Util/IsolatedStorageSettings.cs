@@ -1,0 +1,53 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text;
+
+namespace WordsWithSwag.Util
+{
+    /// <summary>
+    /// Key/value settings kept in the "WordsWithSwag" shared preferences file in private mode (0);
+    /// every call reopens that file, so no state is cached here.
+    /// </summary>
+    class IsolatedStorageSettings
+    {
+        public static IsolatedStorageSettings ApplicationSettings { get { return AppSettings; } }
+        private static IsolatedStorageSettings AppSettings = new IsolatedStorageSettings();
+
+        public bool Contains(string name)
+        {
+            return Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", 0).Contains(name);
+        }
+
+        public void Remove(string name)
+        {
+            var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", 0).Edit();
+            cached.Remove(name);
+            cached.Commit();
+        }
+
+        /// <summary>
+        /// Does nothing, because the indexer setter and Remove already commit each change as it
+        /// happens.
+        /// </summary>
+        public void Save()
+        {
+        }
+
+        public string this[string name] 
+        { 
+            get {
+                // A key that was never set reads back as null.
+                var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", 0).GetString(name, null);
+                return cached;
+            } 
+            set {
+                var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", 0).Edit();
+                cached.PutString(name, value);
+                // Commit writes synchronously, so the value is on disk before the setter returns.
+                cached.Commit();
+            } 
+ 
+        }
+    }
+}
