@@ -11,13 +11,9 @@ using Android.Views;
 using Android.Widget;
 using WordsWithSwag.Util;
 using Android.Graphics;
-using Android.Animation;
-using Java.Net;
 using Android.Provider;
-using Java.IO;
 using Java.Lang;
 using Android.Net;
-using Android.Database;
 using Flurry.Analytics;
 using Xamarin.InAppBilling;
 

@@ -250,6 +250,8 @@ namespace WordsWithSwag {
 		
 		public partial class Id {
 			
+			public const int backgroundImage = 2131165237;
+			
 			public const int bold_icon = 2131165202;
 			
 			public const int btn_done = 2131165192;
@@ -262,9 +264,39 @@ namespace WordsWithSwag {
 			
 			public const int btn_startover = 2131165236;
 			
+			public const int btnAddQuoteNext = 2131165238;
+			
+			public const int btnBold = 2131165239;
+			
+			public const int btnFinish = 2131165240;
+			
+			public const int btnGrow = 2131165241;
+			
+			public const int btnHelp = 2131165242;
+			
+			public const int btnItalic = 2131165243;
+			
+			public const int btnSearchImages = 2131165244;
+			
+			public const int btnSelectColor = 2131165245;
+			
+			public const int btnSelectFont = 2131165246;
+			
+			public const int btnShrink = 2131165247;
+			
+			public const int btnTakePhoto = 2131165248;
+			
+			public const int btnTextFontSelector = 2131165249;
+			
+			public const int btnUnderline = 2131165250;
+			
 			public const int container = 2131165194;
 			
 			public const int content = 2131165193;
+			
+			public const int editLinearLayout = 2131165251;
+			
+			public const int etSearch = 2131165252;
 			
 			public const int font_list = 2131165211;
 			
@@ -281,6 +313,10 @@ namespace WordsWithSwag {
 			public const int gridview2 = 2131165231;
 			
 			public const int grow_icon = 2131165208;
+			
+			public const int gvDefaultImages = 2131165253;
+			
+			public const int gvSearchImages = 2131165254;
 			
 			public const int header = 2131165187;
 			
@@ -300,11 +336,19 @@ namespace WordsWithSwag {
 			
 			public const int italic_icon = 2131165204;
 			
+			public const int ivHelpView = 2131165255;
+			
+			public const int ivWatermark = 2131165256;
+			
 			public const int linearLayout_focus = 2131165225;
+			
+			public const int lvFonts = 2131165257;
 			
 			public const int main_content = 2131165186;
 			
 			public const int menu_left = 2131165189;
+			
+			public const int messageTxt = 2131165258;
 			
 			public const int search_btn = 2131165228;
 			
@@ -348,6 +392,12 @@ namespace WordsWithSwag {
 			
 			public const int toolbar5 = 2131165209;
 			
+			public const int tvAddQuote = 2131165259;
+			
+			public const int tvEditText = 2131165260;
+			
+			public const int tvTextList = 2131165261;
+			
 			public const int txt_quote = 2131165184;
 			
 			public const int txt_quote_on_photo = 2131165197;
@@ -370,7 +420,11 @@ namespace WordsWithSwag {
 			
 			public const int Edit = 2130903041;
 			
+			public const int Home = 2130903045;
+			
 			public const int Main = 2130903042;
+			
+			public const int messagebox = 2130903046;
 			
 			public const int MessageBoxWithPhoneEmail = 2130903043;
 			
@@ -389,6 +443,10 @@ namespace WordsWithSwag {
 			public const int AppCredit = 2130968578;
 			
 			public const int ApplicationName = 2130968579;
+			
+			public const int browse_photo = 2130968605;
+			
+			public const int google_app_id = 2130968606;
 			
 			public const int Hello = 2130968577;
 			
@@ -410,6 +468,8 @@ namespace WordsWithSwag {
 			
 			public const int no = 2130968603;
 			
+			public const int no_search_text = 2130968607;
+			
 			public const int no_text = 2130968594;
 			
 			public const int photo_chooser = 2130968593;
@@ -421,6 +481,8 @@ namespace WordsWithSwag {
 			public const int purchase_pitch = 2130968604;
 			
 			public const int purchase_required = 2130968601;
+			
+			public const int purchase_successful = 2130968608;
 			
 			public const int quote_text = 2130968583;
 			
@@ -441,6 +503,10 @@ namespace WordsWithSwag {
 			public const int share = 2130968587;
 			
 			public const int start_over = 2130968588;
+			
+			public const int unlock_message = 2130968609;
+			
+			public const int unlock_message_title = 2130968610;
 			
 			public const int yes = 2130968602;
 			

@@ -40,10 +40,10 @@ namespace WordsWithSwag
 				try
 				{
 					FlurryAgent.LogEvent ("SaveClicked");
-					Toast.MakeText (this, GetString(Resource.String.photo_saved), ToastLength.Short).Show();
 					// Writes App.SelectedPhoto to the gallery, with the app name as title and
 					// AppCredit as description.
 					MediaStore.Images.Media.InsertImage(ContentResolver, App.SelectedPhoto, GetString(Resource.String.ApplicationName), GetString(Resource.String.AppCredit));
+					Toast.MakeText (this, GetString(Resource.String.photo_saved), ToastLength.Short).Show();
 				}
 				catch(Exception e)
 				{

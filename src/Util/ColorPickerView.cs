@@ -7,10 +7,6 @@ using Android.Views;
 using System;
 
 namespace WordsWithSwag.Util {
-	public interface OnColorChangedListener {
-		void ColorChanged(string key, int color);	
-	}
-
 	/// <summary>
 	/// Draws a hue bar (y 0–40) and a 256x256 colour field (y 50–306), both shifted 10 px right.
 	/// </summary>
