@@ -102,7 +102,7 @@ namespace Android.Views
     {
         IOnTouchListener touchListener;
         internal IOnDragListener DragListener;
-        float x, y;
+        internal float X, Y;
 
         public View(Context context) { Context = context; }
 
@@ -123,8 +123,8 @@ namespace Android.Views
 
         public void SetOnTouchListener(IOnTouchListener l) => touchListener = l;
         public void SetOnDragListener(IOnDragListener l) => DragListener = l;
-        public void SetX(float x) => this.x = x;
-        public void SetY(float y) => this.y = y;
+        public void SetX(float x) => X = x;
+        public void SetY(float y) => Y = y;
         public void SetPadding(int left, int top, int right, int bottom) { }
         public void SetMinimumWidth(int minWidth) { }
         public void Invalidate() { }
@@ -148,7 +148,7 @@ namespace Android.Views
         internal bool Touch(MotionEvent e) => touchListener?.OnTouch(this, e) ?? false;
 
         internal virtual string State() =>
-            GetType().Name + " " + Visibility.ToString().ToLower() + (x != 0 || y != 0 ? " at " + x + "," + y : "");
+            GetType().Name + " " + Visibility.ToString().ToLower() + (X != 0 || Y != 0 ? " at " + X + "," + Y : "");
 
         public interface IOnTouchListener
         {
@@ -212,7 +212,7 @@ namespace Android.Widget
 
     public class TextView : View
     {
-        Color? color;
+        internal Color? TextColor;
 
         public TextView(Context context) : base(context) { }
 
@@ -227,11 +227,11 @@ namespace Android.Widget
             Typeface = style > TypefaceStyle.Normal ? new Typeface(tf?.Source ?? "default", style) : tf;
 
         public void SetTextSize(ComplexUnitType unit, float size) => TextSize = size;
-        public void SetTextColor(Color color) => this.color = color;
+        public void SetTextColor(Color color) => TextColor = color;
         public void SetWidth(int pixels) { }
 
         internal override string State() => base.State() + " \"" + Text + "\" " + (Typeface?.ToString() ?? "default") + " " + TextSize + "px"
-            + ((PaintFlags & PaintFlags.UnderlineText) != 0 ? " underlined" : "") + (color == null ? "" : " " + color);
+            + ((PaintFlags & PaintFlags.UnderlineText) != 0 ? " underlined" : "") + (TextColor == null ? "" : " " + TextColor);
     }
 
     public class EditText : TextView
