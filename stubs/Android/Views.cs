@@ -248,7 +248,7 @@ namespace Android.Widget
     {
         public ImageView(Context context) : base(context) { }
 
-        public Drawable Drawable { get; internal set; }
+        public Drawable Drawable { get; private set; }
 
         public void SetImageBitmap(Bitmap bm) => Drawable = new BitmapDrawable(bm);
         public void SetImageResource(int resId) => SetImageBitmap(BitmapFactory.DecodeResource(Context.Resources, resId));
@@ -305,18 +305,17 @@ namespace Android.Widget
         public event EventHandler<ItemClickEventArgs> ItemClick;
 
         internal void PerformItemClick(int position) =>
-            ItemClick?.Invoke(this, new ItemClickEventArgs(Children[position], position, adapter.GetItemId(position)));
+            ItemClick?.Invoke(this, new ItemClickEventArgs(Children[position], position));
 
         internal override string State() => base.State() + " " + Children.Count + " items: "
             + string.Join(", ", Children.Select(c => (c as ImageView)?.Drawable is BitmapDrawable b ? b.Bitmap.Source : "?"));
 
         public class ItemClickEventArgs : EventArgs
         {
-            internal ItemClickEventArgs(View view, int position, long id) { View = view; Position = position; Id = id; }
+            internal ItemClickEventArgs(View view, int position) { View = view; Position = position; }
 
             public View View { get; }
             public int Position { get; }
-            public long Id { get; }
         }
     }
 
