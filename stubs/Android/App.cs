@@ -88,7 +88,8 @@ namespace Android.App
                 OnCreate(null);
             }
             Phone.Dialog = this;
-            var texts = new[] { Title }.Concat(Texts(Content)).Concat(Buttons().Select(b => "[" + b + "]"));
+            var views = Content?.Descendants().OfType<TextView>() ?? Enumerable.Empty<TextView>();
+            var texts = new[] { Title }.Concat(views.Select(t => t is Button ? "[" + t.Text + "]" : t.Text)).Concat(Buttons().Select(b => "[" + b + "]"));
             Phone.Log("dialog: " + string.Join(" | ", texts));
         }
 
@@ -99,16 +100,11 @@ namespace Android.App
             Phone.Log("dialog closed");
         }
 
-        static IEnumerable<string> Texts(View view) =>
-            view is ViewGroup g ? g.Children.SelectMany(Texts) : view is Button b ? new[] { "[" + b.Text + "]" } : view is TextView t ? new[] { t.Text } : new string[0];
-
         internal virtual IEnumerable<string> Buttons() => new string[0];
 
-        /// <summary>Taps the dialog's button with that text.</summary>
-        internal virtual void Press(string text) => Find(Content, text).PerformClick();
-
-        static Button Find(View view, string text) =>
-            view is Button b && b.Text == text ? b : (view as ViewGroup)?.Children.Select(c => Find(c, text)).FirstOrDefault(c => c != null);
+        /// <summary>The tap on the dialog's button with that text; a dialog without it says so at once.</summary>
+        internal virtual Action Press(string text) =>
+            (Content.Descendants().OfType<Button>().FirstOrDefault(b => b.Text == text) ?? throw new ArgumentException("no button " + text)).PerformClick;
     }
 
     public class AlertDialog : Dialog
@@ -119,12 +115,15 @@ namespace Android.App
 
         internal override IEnumerable<string> Buttons() => buttons.Select(b => b.Text);
 
-        internal override void Press(string text)
+        internal override Action Press(string text)
         {
             var index = buttons.FindIndex(b => b.Text == text);
             if (index < 0) throw new ArgumentException("no button " + text);
-            buttons[index].Handler?.Invoke(this, new DialogClickEventArgs());
-            Dismiss();
+            return () =>
+            {
+                buttons[index].Handler?.Invoke(this, new DialogClickEventArgs());
+                Dismiss();
+            };
         }
 
         public class Builder

@@ -99,25 +99,18 @@ namespace StandIn
         {
             var activity = PickFor;
             PickFor = null;
-            if (activity == null) throw new InvalidOperationException("no photo was asked for");
             if (path == null) activity.Result(PickCode, Result.Canceled, null);
             else activity.Result(PickCode, Result.Ok, new Intent { Data = Android.Net.Uri.Parse("file://" + Path.GetFullPath(path)) });
         }
 
         public static View Find(string idName) =>
-            Current.ContentView.Find(Id("Id", idName)) ?? throw new ArgumentException("no view " + idName + " on this screen");
+            Current.ContentView.FindViewById<View>(Id("Id", idName)) ?? throw new ArgumentException("no view " + idName + " on this screen");
 
         public static void Show()
         {
             Log("screen: " + Current.GetType().Name);
-            Walk(Current.ContentView);
-        }
-
-        static void Walk(View view)
-        {
-            if (view.Id != 0) Log("  " + Name("Id", view.Id) + " " + view.State());
-            if (view is ViewGroup group && !(view is AdapterView))
-                foreach (var child in group.Children) Walk(child);
+            foreach (var view in Current.ContentView.Descendants().Where(v => v.Id != 0))
+                Log("  " + Name("Id", view.Id) + " " + view.State());
         }
 
         internal static string File(string path) => Path.Combine(appDir, path);

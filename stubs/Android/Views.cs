@@ -139,9 +139,11 @@ namespace Android.Views
             return true;
         }
 
-        public T FindViewById<T>(int id) where T : View => (T)Find(id);
+        public T FindViewById<T>(int id) where T : View => (T)Descendants().FirstOrDefault(v => v.Id == id);
 
-        internal virtual View Find(int id) => Id == id ? this : null;
+        /// <summary>This view, then each view below it, depth first.</summary>
+        internal IEnumerable<View> Descendants() =>
+            new[] { this }.Concat((this as ViewGroup)?.Children.SelectMany(c => c.Descendants()) ?? Enumerable.Empty<View>());
 
         internal void PerformClick() => Click?.Invoke(this, EventArgs.Empty);
         internal void PressKey(Keycode key) => KeyPress?.Invoke(this, new KeyEventArgs(key));
@@ -183,8 +185,6 @@ namespace Android.Views
         public ViewGroup(Context context) : base(context) { }
 
         public void AddView(View child) => Children.Add(child);
-
-        internal override View Find(int id) => base.Find(id) ?? Children.Select(c => c.Find(id)).FirstOrDefault(v => v != null);
 
         public class LayoutParams : Java.Lang.Object
         {

@@ -76,7 +76,7 @@ public static class Device
                 return () => dialog.Content.OnTouchEvent(touch);
             case "dialog":
                 var open = Phone.Dialog ?? throw new InvalidOperationException("no dialog is open");
-                return () => open.Press(line.Trim().Substring(7));
+                return open.Press(line.Trim().Substring(7));
             case "pick":
                 if (Phone.PickFor == null) throw new InvalidOperationException("no photo was asked for");
                 return () => Phone.AnswerPick(words.Length > 1 ? line.Trim().Substring(5) : null);
@@ -94,11 +94,7 @@ public static class Device
     {
         Phone.Drag = null;
         view.Touch(new MotionEvent(MotionEventActions.Down, 0, 0));
-        var target = Listeners(Phone.Current.ContentView).FirstOrDefault();
+        var target = Phone.Current.ContentView.Descendants().FirstOrDefault(v => v.DragListener != null);
         if (Phone.Drag != null && target != null) target.DragListener.OnDrag(target, new DragEvent(DragAction.Drop, x, y, Phone.Drag));
     };
-
-    static System.Collections.Generic.IEnumerable<View> Listeners(View view) =>
-        (view.DragListener != null ? new[] { view } : new View[0])
-            .Concat(view is ViewGroup g ? g.Children.SelectMany(Listeners) : new View[0]);
 }
