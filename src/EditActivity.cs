@@ -105,7 +105,7 @@ namespace WordsWithSwag
                 // The drawing cache snapshots the layout, with image, quote and any visible
                 // watermark, into the bitmap passed to SavePhotoActivity.
                 ll.DrawingCacheEnabled = true;
-                App.SelectedPhoto = ll.DrawingCache;
+                App.SelectedPhoto = Bitmap.CreateBitmap(ll.DrawingCache);
 
 				var savePhotoActivity = new Android.Content.Intent (this, typeof(SavePhotoActivity));
 				StartActivity (savePhotoActivity);
@@ -230,7 +230,7 @@ namespace WordsWithSwag
                 var data = ClipData.NewPlainText("", "");
                 var shadowBuilder = new View.DragShadowBuilder(view);
                 // Hides the original so only the drag shadow shows while dragging; OnDrag shows it
-                // again on Drop.
+                // again when the drag ends.
                 view.Visibility = ViewStates.Invisible;
                 view.StartDrag(data, shadowBuilder, view, 0);
                 return true;
@@ -256,8 +256,11 @@ namespace WordsWithSwag
 
                 v.Invalidate();
                 mainView.Invalidate();
-                // The view was hidden in OnTouch when the drag began; it only becomes visible
-                // again when a drop is handled here.
+                // The view was hidden in OnTouch when the drag began; it becomes visible again
+                // when a drop is handled here, or when the drag ends anywhere else.
+                v.Visibility = ViewStates.Visible;
+                return true;
+                case DragAction.Ended:
                 v.Visibility = ViewStates.Visible;
                 return true;
             }

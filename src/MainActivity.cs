@@ -56,9 +56,13 @@ namespace WordsWithSwag
 
             FindViewById<EditText> (Resource.Id.etSearch).KeyPress += (s, e) => {
                 if (e.KeyCode == Keycode.Enter){
+                    if (e.Event.Action != KeyEventActions.Down)
+                        return;
 					var txtSearchString = FindViewById<EditText>(Resource.Id.etSearch);
                     PerformSearch(txtSearchString);
                 }
+                else
+                    e.Handled = false;
             };
 
             FindViewById<ImageButton> (Resource.Id.btnSearchImages).Click += (s, args) => {

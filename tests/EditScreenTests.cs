@@ -103,29 +103,33 @@ namespace WordsWithSwag.Tests
             Do("tap btnSelectColor");
             Assert.IsType<ColorPickerDialog>(Phone.Dialog);
             Assert.True(Printed("dialog: Pick a colour"));
-            Do("touch 138 60");
+            Do("touch 138 45");
             Assert.Null(Quote.TextColor);
             Assert.NotNull(Phone.Dialog);
 
             Do("touch 138 100");
-            Assert.Equal(Color.Rgb(216, 114, 107), Quote.TextColor);
+            Assert.Equal(Color.Rgb(205, 108, 102), Quote.TextColor);
             Assert.Null(Phone.Dialog);
-            Assert.True(Printed("analytics: ColorSelected Name=" + Color.Rgb(216, 114, 107)));
+            Assert.True(Printed("analytics: ColorSelected Name=" + Color.Rgb(205, 108, 102)));
         }
 
         [Fact]
         public void TheHueBarChangesTheField()
         {
             ToEditScreen();
-            Do("tap btnSelectColor", "touch 100 20", "touch 138 100");
-            Assert.Equal(Color.Rgb(107, 144, 216), Quote.TextColor);
+            // Bar column 100 is drawn at x 110 in (0, 84, 255); the field's top right corner takes it.
+            Do("tap btnSelectColor", "touch 110 20", "touch 265 50.5");
+            Assert.Equal(Color.Rgb(0, 84, 255), Quote.TextColor);
         }
 
         [Fact]
-        public void ADroppedQuoteIsCentredOnTheDropPointAndShownAgain()
+        public void ADroppedQuoteIsCentredOnTheDropPointAndShownWhereverTheDragEnds()
         {
             ToEditScreen();
             Do("drag tvEditText 300 400");
+            Assert.Equal((300f, 400f), (Quote.X + Quote.Width / 2, Quote.Y + Quote.Height / 2));
+            Assert.Equal(ViewStates.Visible, Quote.Visibility);
+            Do("drag tvEditText -5 100");
             Assert.Equal((300f, 400f), (Quote.X + Quote.Width / 2, Quote.Y + Quote.Height / 2));
             Assert.Equal(ViewStates.Visible, Quote.Visibility);
         }

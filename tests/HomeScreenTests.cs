@@ -40,7 +40,9 @@ namespace WordsWithSwag.Tests
         [Fact]
         public void SearchShowsTheMatchingPinsInPlaceOfTheDefaultGrid()
         {
-            Do("type etSearch Sunset", "key etSearch enter");
+            Do("type etSearch Sunset");
+            Assert.Equal("Sunset", View<EditText>("etSearch").Text);
+            Do("key etSearch enter");
             Assert.True(Printed("toast: Searching..."));
             Assert.True(Printed("analytics: Search Query=Sunset"));
             Assert.Equal(new[] { Pins.Url + "/pictures/sunset.png", Pins.Url + "/pictures/road.png" }, Cells("gvSearchImages"));

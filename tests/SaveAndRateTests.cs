@@ -62,6 +62,8 @@ namespace WordsWithSwag.Tests
             Assert.True(Printed("dialog: Rate Words with Swag | If you enjoy this app, please take a moment to rate it. Thanks for your support! | [Rate Words with Swag] | [Remind me later] | [No, thanks]"));
             Do("dialog Rate Words with Swag");
             Assert.True(Printed("intent: android.intent.action.VIEW data=market://details?id=org.galrerio.wordswithswag"));
+            Launch();
+            Assert.Null(Phone.Dialog);
         }
 
         [Fact]

@@ -29,7 +29,7 @@ namespace WordsWithSwag.Util
 		{
 			ISharedPreferences prefs = mContext.GetSharedPreferences("apprater", 0);
 
-			// Once the user picks "No, thanks", launches stop being counted.
+			// Once the user picks "Rate" or "No, thanks", launches stop being counted.
 			if(prefs.GetBoolean("dontshowagain", false)){ return ; }
 
 			ISharedPreferencesEditor editor = prefs.Edit();
@@ -52,7 +52,7 @@ namespace WordsWithSwag.Util
 				// overflows before the long addition.
 				if(CurrentTimeMillis() >= date_firstLaunch 
    					+ (DAYS_UNTIL_PROMPT * 24 * 60 * 60 * 1000)){
-					// The editor is handed over so "No, thanks" can commit dontshowagain later.
+					// The editor is handed over so "Rate" and "No, thanks" can commit dontshowagain later.
 					ShowRateDialog(mContext, editor, APP_PNAME,APP_TITLE);
 				}
 			}
@@ -82,6 +82,10 @@ namespace WordsWithSwag.Util
 					mContext.StartActivity(new Intent(Intent.ActionView, Android.Net.Uri.Parse("market://details?id=" + APP_PNAME)));
 				}
 				catch (Android.Content.ActivityNotFoundException e) { }
+				if (editor != null) {
+					editor.PutBoolean("dontshowagain", true);
+					editor.Commit();
+				}
 				dialog.Dismiss();
 			};
 			ll.AddView(b1);

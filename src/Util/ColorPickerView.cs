@@ -206,24 +206,24 @@ namespace WordsWithSwag.Util {
 			float x = e.GetX();
 			float y = e.GetY();
 			if(x>10 && x<266 && y>0 && y<40) {
-				// Example: x = 100 gives (155 * 360)/255 ≈ 218.8.
-				mCurrentHue = (255-x)*360/255;
+				// The bar is drawn 10 px right, so x = 100 is column 90 and gives (165 * 360)/255 ≈ 232.9.
+				mCurrentHue = (255-(x-10))*360/255;
 				updateMainColors();
 				int transX = mCurrentX - 10;
-				int transY = mCurrentY - 60;
-				int index = (256 * (transY - 1) + transX);
+				int transY = mCurrentY - 50;
+				int index = (256 * transY + transX);
 				if (index > 0 && index < mMainColors.Length)
-					mCurrentColor = mMainColors[256 * (transY - 1) + transX];
+					mCurrentColor = mMainColors[256 * transY + transX];
 				Invalidate();
 			}
 			if(x>10 && x<266 && y>50 && y<306) {
 				mCurrentX = (int)x;
 				mCurrentY = (int)y;
 				int rgbX = mCurrentX - 10;
-				int rgbY = mCurrentY - 60;
-				// Example: touch (138, 100) gives rgbX 128, rgbY 40 and index 256 * 39 + 128 =
-				// 10112. Touches with y ≤ 60 give index ≤ 0 and are skipped.
-				int index = (256 * (rgbY - 1) + rgbX);
+				int rgbY = mCurrentY - 50;
+				// Example: touch (138, 100) gives rgbX 128, rgbY 50 and index 256 * 50 + 128 =
+				// 12928.
+				int index = (256 * rgbY + rgbX);
 				if (index > 0 && index < mMainColors.Length)
 				{
 					mCurrentColor = mMainColors[index];

@@ -50,6 +50,8 @@ namespace Android.Graphics
         /// <summary>Where the picture came from: a drawable's name, a file or a URL.</summary>
         internal string Source { get; }
 
+        public static Bitmap CreateBitmap(Bitmap src) => new Bitmap(src.bytes, src.Source);
+
         public bool Compress(CompressFormat format, int quality, Stream stream)
         {
             stream.Write(bytes, 0, bytes.Length);

@@ -38,11 +38,14 @@ namespace Android.Views
 {
     public enum ViewStates { Visible = 0, Invisible = 4, Gone = 8 }
 
-    public enum Keycode { Enter = 66 }
+    /// <summary>Only Enter is named; every other key comes as Unknown.</summary>
+    public enum Keycode { Unknown = 0, Enter = 66 }
+
+    public enum KeyEventActions { Down = 0, Up = 1 }
 
     public enum MotionEventActions { Down = 0 }
 
-    public enum DragAction { Drop = 3 }
+    public enum DragAction { Drop = 3, Ended = 4 }
 
     public class MotionEvent : Java.Lang.Object
     {
@@ -53,6 +56,13 @@ namespace Android.Views
         public MotionEventActions Action { get; }
         public float GetX() => x;
         public float GetY() => y;
+    }
+
+    public class KeyEvent : Java.Lang.Object
+    {
+        internal KeyEvent(KeyEventActions action) { Action = action; }
+
+        public KeyEventActions Action { get; }
     }
 
     public class DragEvent : Java.Lang.Object
@@ -146,7 +156,16 @@ namespace Android.Views
             new[] { this }.Concat((this as ViewGroup)?.Children.SelectMany(c => c.Descendants()) ?? Enumerable.Empty<View>());
 
         internal void PerformClick() => Click?.Invoke(this, EventArgs.Empty);
-        internal void PressKey(Keycode key) => KeyPress?.Invoke(this, new KeyEventArgs(key));
+
+        /// <summary>Presses the key down and lets it up; true when a KeyPress handler kept the press down.</summary>
+        internal bool PressKey(Keycode key)
+        {
+            var down = new KeyEventArgs(key, new KeyEvent(KeyEventActions.Down));
+            KeyPress?.Invoke(this, down);
+            KeyPress?.Invoke(this, new KeyEventArgs(key, new KeyEvent(KeyEventActions.Up)));
+            return KeyPress != null && down.Handled;
+        }
+
         internal bool Touch(MotionEvent e) => touchListener?.OnTouch(this, e) ?? false;
 
         internal virtual string State() =>
@@ -164,9 +183,12 @@ namespace Android.Views
 
         public class KeyEventArgs : EventArgs
         {
-            internal KeyEventArgs(Keycode keyCode) { KeyCode = keyCode; }
+            internal KeyEventArgs(Keycode keyCode, KeyEvent e) { KeyCode = keyCode; Event = e; }
 
             public Keycode KeyCode { get; }
+            public KeyEvent Event { get; }
+            /// <summary>As on the phone, a key passed to a KeyPress handler counts as handled unless it says not.</summary>
+            public bool Handled { get; set; } = true;
         }
 
         public class DragShadowBuilder : Java.Lang.Object

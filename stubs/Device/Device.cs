@@ -55,7 +55,12 @@ public static class Device
             case "type":
                 var text = line.TrimStart().Split(' ', 3);
                 var box = (TextView)Phone.Find(words[1]);
-                return () => box.Text = text.Length > 2 ? text[2] : "";
+                return () =>
+                {
+                    box.Text = "";
+                    foreach (var c in text.Length > 2 ? text[2] : "")
+                        if (!box.PressKey(Keycode.Unknown)) box.Text += c;
+                };
             case "key":
                 if (words[2] != "enter") throw new ArgumentException("only the enter key is known");
                 var view = Phone.Find(words[1]);
@@ -89,12 +94,17 @@ public static class Device
         }
     }
 
-    /// <summary>Touches the view down, then drops the drag it starts at x,y on the view that listens for drags.</summary>
+    /// <summary>
+    /// Touches the view down, drops the drag it starts at x,y on the view that listens for drags
+    /// (a negative x or y is outside that view, so nothing is dropped), then ends the drag.
+    /// </summary>
     static Action Drag(View view, float x, float y) => () =>
     {
         Phone.Drag = null;
         view.Touch(new MotionEvent(MotionEventActions.Down, 0, 0));
         var target = Phone.Current.ContentView.Descendants().FirstOrDefault(v => v.DragListener != null);
-        if (Phone.Drag != null && target != null) target.DragListener.OnDrag(target, new DragEvent(DragAction.Drop, x, y, Phone.Drag));
+        if (Phone.Drag == null || target == null) return;
+        if (x >= 0 && y >= 0) target.DragListener.OnDrag(target, new DragEvent(DragAction.Drop, x, y, Phone.Drag));
+        target.DragListener.OnDrag(target, new DragEvent(DragAction.Ended, 0, 0, Phone.Drag));
     };
 }
