@@ -29,7 +29,7 @@ namespace Android.Runtime
         public static void UpdateIdValues() { }
     }
 
-    public enum JniHandleOwnership { DoNotTransfer, TransferLocalRef, TransferGlobalRef }
+    public enum JniHandleOwnership { }
 
     public static class Extensions
     {
@@ -39,7 +39,7 @@ namespace Android.Runtime
 
 namespace Android.Content.PM
 {
-    public enum ScreenOrientation { Landscape = 0, Portrait = 1 }
+    public enum ScreenOrientation { Portrait = 1 }
 }
 
 namespace Android.Content.Res

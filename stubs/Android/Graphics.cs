@@ -58,7 +58,7 @@ namespace Android.Graphics
             return true;
         }
 
-        public enum CompressFormat { Jpeg, Png }
+        public enum CompressFormat { Jpeg }
     }
 
     public static class BitmapFactory
@@ -113,14 +113,14 @@ namespace Android.Graphics
         public Shader SetShader(Shader shader) => shader;
         public void SetStyle(Style style) { }
 
-        public enum Align { Left, Center, Right }
+        public enum Align { Center = 1 }
 
         public enum Style { Fill, Stroke }
     }
 
     public class Shader : Java.Lang.Object
     {
-        public enum TileMode { Clamp, Repeat }
+        public enum TileMode { Repeat = 1 }
     }
 
     public class LinearGradient : Shader

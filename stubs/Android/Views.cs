@@ -221,7 +221,7 @@ namespace Android.Widget
 
     public enum ToastLength { Short = 0, Long = 1 }
 
-    public enum Orientation { Horizontal = 0, Vertical = 1 }
+    public enum Orientation { Vertical = 1 }
 
     public class Toast : Java.Lang.Object
     {
