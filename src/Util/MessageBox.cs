@@ -18,16 +18,16 @@ namespace WordsWithSwag.Util
             dialog.SetTitle(caption);
 
             //set similar OK/Cancel to ask question
-            switch ((int) buttonType)
+            switch (buttonType)
             {
-                case (int) MessageBoxButton.OK:
+                case MessageBoxButton.OK:
                     dialog.SetPositiveButton("Ok", delegate { callback.Invoke(true); });
                     break;
-                case (int) MessageBoxButton.OKCancel:
+                case MessageBoxButton.OKCancel:
                     dialog.SetPositiveButton("Ok", delegate { callback.Invoke(true); });
                     dialog.SetNegativeButton("Cancel", delegate { callback.Invoke(false); });
                     break;
-                case (int) MessageBoxButton.YesNo:
+                case MessageBoxButton.YesNo:
                     dialog.SetPositiveButton(context.GetString(Resource.String.yes), delegate { callback.Invoke(true); });
                     dialog.SetNegativeButton(context.GetString(Resource.String.no), delegate { callback.Invoke(false); });
 
