@@ -27,7 +27,7 @@ namespace WordsWithSwag.Util
 		private static readonly int LAUNCHES_UNTIL_PROMPT = 3;
 		internal static void AppLaunched(Context mContext,string APP_PNAME,string APP_TITLE)
 		{
-			ISharedPreferences prefs = mContext.GetSharedPreferences("apprater", 0);
+			ISharedPreferences prefs = mContext.GetSharedPreferences("apprater", FileCreationMode.Private);
 
 			// Once the user picks "Rate" or "No, thanks", launches stop being counted.
 			if(prefs.GetBoolean("dontshowagain", false)){ return ; }

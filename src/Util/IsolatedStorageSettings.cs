@@ -2,11 +2,12 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using Android.Content;
 
 namespace WordsWithSwag.Util
 {
     /// <summary>
-    /// Key/value settings kept in the "WordsWithSwag" shared preferences file in private mode (0);
+    /// Key/value settings kept in the "WordsWithSwag" shared preferences file in private mode;
     /// every call reopens that file, so no state is cached here.
     /// </summary>
     class IsolatedStorageSettings
@@ -16,12 +17,12 @@ namespace WordsWithSwag.Util
 
         public bool Contains(string name)
         {
-            return Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", 0).Contains(name);
+            return Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", FileCreationMode.Private).Contains(name);
         }
 
         public void Remove(string name)
         {
-            var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", 0).Edit();
+            var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", FileCreationMode.Private).Edit();
             cached.Remove(name);
             cached.Commit();
         }
@@ -38,11 +39,11 @@ namespace WordsWithSwag.Util
         { 
             get {
                 // A key that was never set reads back as null.
-                var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", 0).GetString(name, null);
+                var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", FileCreationMode.Private).GetString(name, null);
                 return cached;
             } 
             set {
-                var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", 0).Edit();
+                var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", FileCreationMode.Private).Edit();
                 cached.PutString(name, value);
                 // Commit writes synchronously, so the value is on disk before the setter returns.
                 cached.Commit();
