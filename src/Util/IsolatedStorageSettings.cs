@@ -22,9 +22,9 @@ namespace WordsWithSwag.Util
 
         public void Remove(string name)
         {
-            var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", FileCreationMode.Private).Edit();
-            cached.Remove(name);
-            cached.Commit();
+            var editor = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", FileCreationMode.Private).Edit();
+            editor.Remove(name);
+            editor.Commit();
         }
 
         /// <summary>
@@ -39,14 +39,13 @@ namespace WordsWithSwag.Util
         { 
             get {
                 // A key that was never set reads back as null.
-                var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", FileCreationMode.Private).GetString(name, null);
-                return cached;
+                return Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", FileCreationMode.Private).GetString(name, null);
             } 
             set {
-                var cached = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", FileCreationMode.Private).Edit();
-                cached.PutString(name, value);
+                var editor = Android.App.Application.Context.GetSharedPreferences("WordsWithSwag", FileCreationMode.Private).Edit();
+                editor.PutString(name, value);
                 // Commit writes synchronously, so the value is on disk before the setter returns.
-                cached.Commit();
+                editor.Commit();
             } 
  
         }
