@@ -47,9 +47,9 @@ namespace WordsWithSwag
             // Shows or hides the help panel and always closes the font list, so the two panels
             // never show at once.
             FindViewById<ImageButton> (Resource.Id.btnSelectFont).Click += (s, args) => { 
-                var spinner = FindViewById<ListView>(Resource.Id.lvFonts);
-                if(spinner.Visibility != ViewStates.Gone){
-                    spinner.Visibility = ViewStates.Gone;
+                var fontList = FindViewById<ListView>(Resource.Id.lvFonts);
+                if(fontList.Visibility != ViewStates.Gone){
+                    fontList.Visibility = ViewStates.Gone;
                 }
 
                 var helpView = FindViewById<LinearLayout>(Resource.Id.ivHelpView);
@@ -79,11 +79,11 @@ namespace WordsWithSwag
                     helpView.Visibility = ViewStates.Gone;
                 }
 
-                var spinner = FindViewById<ListView>(Resource.Id.lvFonts);
-                if(spinner.Visibility == ViewStates.Gone){
-                    spinner.Visibility = ViewStates.Visible;
+                var fontList = FindViewById<ListView>(Resource.Id.lvFonts);
+                if(fontList.Visibility == ViewStates.Gone){
+                    fontList.Visibility = ViewStates.Visible;
                 } else{
-                    spinner.Visibility = ViewStates.Gone;
+                    fontList.Visibility = ViewStates.Gone;
                 }
             };
 

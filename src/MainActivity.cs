@@ -44,9 +44,9 @@ namespace WordsWithSwag
 
             //if app was backgrounded when displaying search images reset to default images
             var defaultImagesGrid = FindViewById<GridView>(Resource.Id.gvDefaultImages);
-            var imgurImagesGrid = FindViewById<GridView>(Resource.Id.gvSearchImages);
+            var searchImagesGrid = FindViewById<GridView>(Resource.Id.gvSearchImages);
             defaultImagesGrid.Visibility = ViewStates.Visible;
-            imgurImagesGrid.Visibility = ViewStates.Gone;
+            searchImagesGrid.Visibility = ViewStates.Gone;
         }
 
         protected override void OnCreate (Bundle bundle)
@@ -120,16 +120,16 @@ namespace WordsWithSwag
         void ProcessSearchResults(IEnumerable<string> imageUrls)
         {
             var defaultImagesGrid = FindViewById<GridView>(Resource.Id.gvDefaultImages);
-            var imgurImagesGrid = FindViewById<GridView>(Resource.Id.gvSearchImages);
+            var searchImagesGrid = FindViewById<GridView>(Resource.Id.gvSearchImages);
 
             // The search result may come back off the UI thread, so views are only updated inside
             // RunOnUiThread.
             RunOnUiThread(() =>
             {
                 defaultImagesGrid.Visibility = ViewStates.Gone;
-                imgurImagesGrid.Visibility = ViewStates.Visible;
+                searchImagesGrid.Visibility = ViewStates.Visible;
 
-                imgurImagesGrid.Adapter = new DelayLoadImageAdapter(this, imageUrls);
+                searchImagesGrid.Adapter = new DelayLoadImageAdapter(this, imageUrls);
             });
 
             // ProcessSearchResults runs on every search; this flag adds the click handler only
@@ -140,7 +140,7 @@ namespace WordsWithSwag
             }
             searchItemClickAttached = true;
 
-			imgurImagesGrid.ItemClick += (s, args) => 
+			searchImagesGrid.ItemClick += (s, args) => 
 			{
                 FlurryAgent.LogEvent("SearchImageSelected");
                 // Takes the bitmap the grid cell already shows, so the image is not downloaded
