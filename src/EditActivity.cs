@@ -240,7 +240,7 @@ namespace WordsWithSwag
 
 		#endregion
 
-		#region OnDropListener implementation
+		#region OnDragListener implementation
 
         public bool OnDrag(View mainView, DragEvent ev)
         {
