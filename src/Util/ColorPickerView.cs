@@ -213,7 +213,7 @@ namespace WordsWithSwag.Util {
 				int transY = mCurrentY - 50;
 				int index = (256 * transY + transX);
 				if (index > 0 && index < mMainColors.Length)
-					mCurrentColor = mMainColors[256 * transY + transX];
+					mCurrentColor = mMainColors[index];
 				Invalidate();
 			}
 			if(x>10 && x<266 && y>50 && y<306) {
